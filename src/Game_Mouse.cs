@@ -59,7 +59,7 @@ public class Game_Mouse : MonoBehaviour
                 SwitchDirection();
                 break;
             }
-            gameObject.transform.Translate(Vector3.right * Time.deltaTime);
+            gameObject.transform.position = Vector3.MoveTowards(gameObject.transform.position, Vector3.zero, Time.deltaTime);
             yield return null;
         }
     }

@@ -38,9 +38,9 @@ public class Test_1 : MonoBehaviour
         bodyOfSnake.Add(snakeBody2);
 
         rtrHead = gameObject.GetComponent<RectTransform>();
-        // Direction starts as right, but directionOfHeadMovementFromButtons is left at 0, so the
-        // first step sets the current direction to 0 and no button is blocked then.
+        // Direction starts as right, so the first step keeps it and a reverse press is refused.
         currentDirectionOfHeadMovement = 3;
+        directionOfHeadMovementFromButtons = 3;
         moveX = 100;
         moveY = 0;
 
