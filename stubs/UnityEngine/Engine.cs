@@ -96,7 +96,7 @@ namespace UnityEngine
         public static void Step()
         {
             frame++;
-            List<MonoBehaviour> live = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+            MonoBehaviour[] live = Object.FindObjectsOfType<MonoBehaviour>();
             foreach (MonoBehaviour b in live)
             {
                 if (b.awoken && !b.started && b.enabled && b.gameObject.activeInHierarchy)
@@ -141,7 +141,7 @@ namespace UnityEngine
         // Awake once for each behaviour on an active object that hasn't had it.
         internal static void Awaken()
         {
-            foreach (MonoBehaviour b in objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList())
+            foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>())
             {
                 if (!b.awoken)
                 {
@@ -194,11 +194,11 @@ namespace UnityEngine
         // Pairs of boxes that start to overlap, where one of the two objects has a Rigidbody2D.
         private static void Touch()
         {
-            List<Collider2D> colliders = objects.Where(g => g.activeInHierarchy && !Doomed(g)).SelectMany(g => g.components).OfType<Collider2D>().Where(c => c.enabled).ToList();
+            Collider2D[] colliders = Object.FindObjectsOfType<Collider2D>().Where(c => c.enabled && !Doomed(c.gameObject)).ToArray();
             HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
-            for (int i = 0; i < colliders.Count; i++)
+            for (int i = 0; i < colliders.Length; i++)
             {
-                for (int j = i + 1; j < colliders.Count; j++)
+                for (int j = i + 1; j < colliders.Length; j++)
                 {
                     Collider2D a = colliders[i], b = colliders[j];
                     Vector3 d = a.transform.position - b.transform.position;
