@@ -74,9 +74,12 @@ public static class Scenes
         splashWater.SetActive(false);
         Add<Game_SplashWater>(Engine.Prefab(splash), ("bottleFull", bottleFull), ("bottleEmpty", bottleEmpty), ("splashWater", splashWater));
 
-        Add<Game_Snake>(head, ("manager", head), ("tailOfSnake", tail), ("firstPartOfBody", Make("FirstPartOfBody", -1, 0, snake.transform)),
+        // The body's pieces are solid: the head that runs into one ends the game, as a wall does.
+        GameObject firstPartOfBody = Make("FirstPartOfBody", -1, 0, snake.transform);
+        Box(firstPartOfBody, 0.9f, false);
+        Add<Game_Snake>(head, ("manager", head), ("tailOfSnake", tail), ("firstPartOfBody", firstPartOfBody),
             ("effectOfSelectionBox", Make("SelectionBox", 1, 0, snake.transform)), ("prefabWithSprayAnimation", spray), ("spritesOfTail", tails),
-            ("prefabsOfBody", Enumerable.Range(0, 12).Select(i => Prefab("PartOfBody_" + i)).ToArray()));
+            ("prefabsOfBody", Enumerable.Range(0, 12).Select(i => Box(Prefab("PartOfBody_" + i), 0.9f, false).gameObject).ToArray()));
         Add<Game_Manager>(head, ("pickup", Pickup<Game_Pickup>("Pickup", 0.9f, false)), ("pickupWater", Pickup<Game_PickupWater>("Bottle Water", 0.9f, false)),
             ("_mouse", Pickup<Game_Mouse>("Mouse", 0.9f, false)), ("prefabSplashWater", splash), ("textEffectMinusScore", minusScore),
             ("_crack", crack), ("textScore", score));

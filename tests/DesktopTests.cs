@@ -174,4 +174,19 @@ public class DesktopTests
         Run("key Escape");
         Assert.Equal(1, Engine.scene);
     }
+
+    [Fact]
+    public void RunningIntoItsOwnBodyEndsTheGame()
+    {
+        Desktop(1);
+        for (int i = 0; i < 3; i++)
+        {
+            Feed("Pickup(Clone)");
+            Run("wait 0.48");
+        }
+        Run("key UpArrow", "wait 0.48", "key LeftArrow", "wait 0.48");
+        Assert.Equal(2, Engine.scene);
+        Run("key DownArrow", "wait 0.5");
+        Assert.Equal((3, ": 30"), (Engine.scene, Text("TextScore")));
+    }
 }
