@@ -108,7 +108,7 @@ public class DesktopTests
     {
         Desktop(4, 3);
         Transform mouse = One("Mouse(Clone)");
-        Assert.Equal(new Vector3(-9, 0, 0), mouse.position);
+        Assert.Equal(new Vector3(-8.98f, 0, 0), mouse.position);
         for (int frame = 0; frame < 500 && mouse.position != Vector3.zero; frame++)
         {
             Circle(0.02);

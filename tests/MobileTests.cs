@@ -97,12 +97,11 @@ public class MobileTests
     [Fact]
     public void TheCrackReplacesASprayOnItAndRunningIntoItEndsTheGame()
     {
-        Mobile(3, 11);
+        // With seed 34 the first spray is drawn on the crack, in the frame that shows the crack.
+        string output = Output(() => Mobile(3, 34));
         Assert.Equal(400, At("Crack").x);
-        Transform spray = One("Pickup Spray(Clone)");
-        spray.position = At("Crack");
-        Run("wait 0.02");
-        Assert.NotSame(spray, One("Pickup Spray(Clone)"));
+        Assert.DoesNotContain("Exception", output);
+        Assert.Equal(new Vector3(-400, -400, 0), At("Pickup Spray(Clone)"));
         Run("wait 2");
         Assert.Equal(1, Engine.scene);
         Run("wait 1");

@@ -97,14 +97,7 @@ namespace UnityEngine
         {
             frame++;
             MonoBehaviour[] live = Object.FindObjectsOfType<MonoBehaviour>();
-            foreach (MonoBehaviour b in live)
-            {
-                if (b.awoken && !b.started && b.enabled && b.gameObject.activeInHierarchy)
-                {
-                    b.started = true;
-                    Send(b, "Start", null);
-                }
-            }
+            Begin();
             foreach (MonoBehaviour b in live)
             {
                 if (b.started && b.enabled && b.gameObject.activeInHierarchy)
@@ -119,6 +112,8 @@ namespace UnityEngine
                     Advance(r);
                 }
             }
+            // As in the engine, what was created or shown during the frame starts before its contacts.
+            Begin();
             Touch();
             foreach (GameObject g in doomed)
             {
@@ -135,6 +130,19 @@ namespace UnityEngine
             {
                 nextScene = null;
                 Load(n);
+            }
+        }
+
+        // Start once for each behaviour that is awake, enabled and active and hasn't had it.
+        private static void Begin()
+        {
+            foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>())
+            {
+                if (b.awoken && !b.started && b.enabled && b.gameObject.activeInHierarchy)
+                {
+                    b.started = true;
+                    Send(b, "Start", null);
+                }
             }
         }
 
