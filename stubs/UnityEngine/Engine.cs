@@ -97,7 +97,7 @@ namespace UnityEngine
         {
             frame++;
             MonoBehaviour[] live = Object.FindObjectsOfType<MonoBehaviour>();
-            Begin();
+            Begin(live);
             foreach (MonoBehaviour b in live)
             {
                 if (b.started && b.enabled && b.gameObject.activeInHierarchy)
@@ -113,7 +113,7 @@ namespace UnityEngine
                 }
             }
             // As in the engine, what was created or shown during the frame starts before its contacts.
-            Begin();
+            Begin(Object.FindObjectsOfType<MonoBehaviour>());
             Touch();
             foreach (GameObject g in doomed)
             {
@@ -134,9 +134,9 @@ namespace UnityEngine
         }
 
         // Start once for each behaviour that is awake, enabled and active and hasn't had it.
-        private static void Begin()
+        private static void Begin(MonoBehaviour[] behaviours)
         {
-            foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>())
+            foreach (MonoBehaviour b in behaviours)
             {
                 if (b.awoken && !b.started && b.enabled && b.gameObject.activeInHierarchy)
                 {
