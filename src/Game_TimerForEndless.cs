@@ -40,13 +40,13 @@ public class Game_TimerForEndless : MonoBehaviour
     {
         while (true)
         {
+            yield return new WaitForSeconds(1f);
             // Counts one tick per loop, so 125 ticks shows 02:05.
             _time++;
             _minutes = Mathf.FloorToInt(_time / 60);
             _seconds = Mathf.FloorToInt(_time % 60);
 
             _timeText.text = string.Format("{0:00}:{1:00}", _minutes, _seconds);
-            yield return new WaitForSeconds(1f);
         }
     }
 

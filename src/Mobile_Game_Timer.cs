@@ -60,6 +60,8 @@ public class Mobile_Game_Timer : MonoBehaviour
     {
         while (true)
         {
+            yield return new WaitForSeconds(1);
+
             // 75 s gives 01:15.
             _time += 1;
 
@@ -68,8 +70,6 @@ public class Mobile_Game_Timer : MonoBehaviour
 
             //TimeText
             _timeText.text = string.Format("{0:00}:{1:00}", _minutes, _seconds);
-
-            yield return new WaitForSeconds(1);
         }
     }
 
@@ -88,6 +88,7 @@ public class Mobile_Game_Timer : MonoBehaviour
 
                 //LoadScene GameOver
                 SceneManager.LoadScene(2);
+                yield break;
             }
 
             _time -= 1;

@@ -130,17 +130,20 @@ public class MobileTests
         Assert.Equal("01:59", Text("TextTime"));
         Circle(119);
         Assert.Equal("00:00", Text("TextTime"));
+        Text shown = One("TextTime").GetComponent<Text>();
         Circle(1);
         Run("wait 0.02");
-        Assert.Equal((2, "00:00"), (Engine.scene, Text("TextTime")));
+        // The countdown stops at zero, so the screen it leaves never shows negative time.
+        Assert.Equal((2, "00:00", "00:00"), (Engine.scene, shown.text, Text("TextTime")));
     }
 
     [Fact]
     public void EndlessLevelsCountUpAndSpeedPlayShortensTheStep()
     {
         Mobile(5);
+        Assert.Equal("00:00", Text("TextTime"));
         Circle(3);
-        Assert.Equal("00:04", Text("TextTime"));
+        Assert.Equal("00:03", Text("TextTime"));
         Mobile(6);
         Run("wait 0.98");
         Assert.Equal(new Vector3(200, 0, 0), At("SnakeHead"));
