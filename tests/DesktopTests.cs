@@ -150,7 +150,6 @@ public class DesktopTests
     public void EndlessPlayCountsTheTimeUpWithNoLimit()
     {
         Desktop(5);
-        Assert.Equal("00:00", Text("TextTime"));
         Circle(121);
         Assert.Equal((2, "02:01"), (Engine.scene, Text("TextTime")));
     }

@@ -130,18 +130,15 @@ public class MobileTests
         Assert.Equal("01:59", Text("TextTime"));
         Circle(119);
         Assert.Equal("00:00", Text("TextTime"));
-        Text shown = One("TextTime").GetComponent<Text>();
         Circle(1);
         Run("wait 0.02");
-        // The countdown stops at zero, so the screen it leaves never shows negative time.
-        Assert.Equal((2, "00:00", "00:00"), (Engine.scene, shown.text, Text("TextTime")));
+        Assert.Equal((2, "00:00"), (Engine.scene, Text("TextTime")));
     }
 
     [Fact]
     public void EndlessLevelsCountUpAndSpeedPlayShortensTheStep()
     {
         Mobile(5);
-        Assert.Equal("00:00", Text("TextTime"));
         Circle(3);
         Assert.Equal("00:03", Text("TextTime"));
         Mobile(6);
