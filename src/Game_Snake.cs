@@ -248,7 +248,7 @@ public class Game_Snake : MonoBehaviour
             eating = false;
              //+1 snake`s part
                 //at the last place of the head should be repeat new part of body
-             GameObject newPartOfBody = (GameObject)Instantiate(currentImageForPartOfBodyAfterHeadMoving, _lastPositionOfHead, Quaternion.identity);
+             GameObject newPartOfBody = Instantiate(currentImageForPartOfBodyAfterHeadMoving, _lastPositionOfHead, Quaternion.identity);
             // Index 0 is the part nearest the head and the last element is the oldest. Nothing is
             // removed on this tick.
             bodyOfSnake.Insert(0, newPartOfBody); //list of elements will add +1 element (+1 part of body)
