@@ -13,7 +13,7 @@ public class Game_TimerForEndless : MonoBehaviour
     private float _minutes, _seconds, _time;
 
     public bool speedLevel;
-    Game_Snake scriptLevel_1_Snake;
+    Game_Snake scriptGameSnake;
 
     void Start()
     {
@@ -27,7 +27,7 @@ public class Game_TimerForEndless : MonoBehaviour
         if (speedLevel)
         {
             // Needs a Game_Snake on this same object, else the coroutine fails on first access.
-            scriptLevel_1_Snake = GetComponent<Game_Snake>();
+            scriptGameSnake = GetComponent<Game_Snake>();
             StartCoroutine(IncreaseSpeedOfSnake());
         }
     }
@@ -56,9 +56,9 @@ public class Game_TimerForEndless : MonoBehaviour
         {
             // Stops once speed drops below 0.1; since the check runs before subtracting, the last
             // step can reach about 0.05.
-            if (scriptLevel_1_Snake.speedOfSnake >= 0.1f)
+            if (scriptGameSnake.speedOfSnake >= 0.1f)
             {
-                scriptLevel_1_Snake.speedOfSnake -= 0.05f;
+                scriptGameSnake.speedOfSnake -= 0.05f;
             }
 
             yield return new WaitForSeconds(10f);
